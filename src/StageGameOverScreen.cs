@@ -46,27 +46,27 @@ public class StageGameOverScreen : MonoBehaviour
 	{
 		// Muting sets the global listener volume, which silences all audio and not just this
 		// screen.
-		AudioListener.volume = isSoundOn ? 1 : 0;
+		AudioListener.volume = SoundSingleTon.isSoundOn ? 1 : 0;
 		
-		if (isSoundOn)
+		if (SoundSingleTon.isSoundOn)
 			On.localPosition = OnLocalPos;
 		else
 			On.localPosition = OffLocalPos;
 		
 		// Only the collider for the opposite state is clickable, so the toggle always flips.
-		SoundOnCol.enabled = !isSoundOn;
-		SoundOffCol.enabled = isSoundOn;
+		SoundOnCol.enabled = !SoundSingleTon.isSoundOn;
+		SoundOffCol.enabled = SoundSingleTon.isSoundOn;
 	}
 	
 	void Action_SoundOff()
 	{
-		isSoundOn = false;
+		SoundSingleTon.isSoundOn = false;
 		SetSound();
 	}
 	
 	void Action_SoundOn()
 	{
-		isSoundOn = true;
+		SoundSingleTon.isSoundOn = true;
 		SetSound();
 	}
 	

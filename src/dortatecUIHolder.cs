@@ -182,14 +182,12 @@ public class dortatecUIHolder : MonoBehaviour {
 		
 		if(timer > 0 && win == false && loose == false && paused == false && !isThisSurvival)
 		{
-			// Uses fixedDeltaTime in Update, so the timer runs at the fixed step per frame rather
-			// than real time.
-			timer = timer - Time.fixedDeltaTime;
+			timer = timer - Time.deltaTime;
 		}
 		
 		if(win == false && loose == false && paused == false && isThisSurvival)
 		{
-			timer = timer + Time.fixedDeltaTime;
+			timer = timer + Time.deltaTime;
 		}
 		
 		// Timer reaching zero ends a timed level; health at zero ends any mode.

@@ -42,11 +42,10 @@ public class levelButton : MonoBehaviour {
 			transform.FindChild("highScore").GetComponent<UILabel>().text = highscore.ToString();
 			transform.FindChild("highHeads").GetComponent<UILabel>().text = highheads.ToString();
 
-			// The value saved here is not copied back to unlocked, so level 1 stays locked until
-			// the next Start.
 			if (unlocked < 1){
 				//this is the first level. Without this, if it was 0, nothing would be selectable.
 				PlayerPrefs.SetInt("levelnumber", 1);
+				unlocked = 1;
 			}
 			
 			if (unlocked < levelNo){
@@ -60,8 +59,8 @@ public class levelButton : MonoBehaviour {
 		
 		if(amISurvival == true)
 		{
-			// The "00:00" format puts the saved float through a number pattern, not a time format.
-			transform.FindChild("highTime").GetComponent<UILabel>().text = hightime.ToString(string.Format("00:00"));
+			// Minutes and seconds as the HUD's timer computes them; 125 seconds gives "02:05".
+			transform.FindChild("highTime").GetComponent<UILabel>().text = ((int)(hightime/60)).ToString("00") + ":" + ((int)(hightime%60)).ToString("00");
 			transform.FindChild("highScore").GetComponent<UILabel>().text = highscore.ToString();
 			transform.FindChild("highHeads").GetComponent<UILabel>().text = highheads.ToString();
 			transform.FindChild("highKills").GetComponent<UILabel>().text = highkills.ToString();
