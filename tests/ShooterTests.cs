@@ -81,6 +81,8 @@ public class ShooterTests : Play
 		Assert.Equal("1", Text("Headshots"));
 		Assert.Equal("8/10", Text("Enemies"));
 
+		foreach (GameObject g in Host.objects.Where(g => g.name.Contains("Pickup")).ToArray())
+			Object.Destroy(g);
 		for (int i = 0; i < 40; i++)
 			Spawn("HeadlessRagdoll");
 		int life = Host.objects.Count(g => g.name == "LifePickup(Clone)");
