@@ -11,8 +11,8 @@ using Object = UnityEngine.Object;
 
 public static class Program
 {
-	static readonly Dictionary<GameObject, bool> shown = new Dictionary<GameObject, bool>();
-	static readonly Dictionary<Component, string> texts = new Dictionary<Component, string>();
+	static Dictionary<GameObject, bool> shown = new Dictionary<GameObject, bool>();
+	static Dictionary<Component, string> texts = new Dictionary<Component, string>();
 
 	public static int Main(string[] args)
 	{
@@ -127,11 +127,13 @@ public static class Program
 			Console.WriteLine(line);
 		Host.log.Clear();
 		var now = new Dictionary<Component, string>();
+		var nowShown = new Dictionary<GameObject, bool>();
 		foreach (GameObject g in Host.objects)
 		{
 			bool was;
 			if (shown.TryGetValue(g, out was) ? was != g.activeSelf : !loaded && g.activeInHierarchy)
 				Console.WriteLine((g.activeSelf ? "shown " : "hidden ") + g.name);
+			nowShown[g] = g.activeSelf;
 			if (g.activeInHierarchy)
 				foreach (Component c in g.components.Where(c => c is TextMesh || c is UILabel))
 					now[c] = c is TextMesh ? ((TextMesh)c).text : ((UILabel)c).text;
@@ -142,12 +144,8 @@ public static class Program
 			if (!texts.TryGetValue(t.Key, out old) || old != t.Value)
 				Console.WriteLine(t.Key.name + ": " + (t.Value ?? "").Replace("\n", "\\n"));
 		}
-		shown.Clear();
-		foreach (GameObject g in Host.objects)
-			shown[g] = g.activeSelf;
-		texts.Clear();
-		foreach (var t in now)
-			texts[t.Key] = t.Value;
+		shown = nowShown;
+		texts = now;
 	}
 
 	static void Show(GameObject g)
