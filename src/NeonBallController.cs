@@ -48,8 +48,7 @@ public class NeonBallController : MonoBehaviour
 		targetScale = Vector3.one * GameLogic.instance.newScale;
 		targetScaleSpeed = 3;
 		Invoke("Squeeze",2f);
-		// A zero-delay Invoke runs Check on the next frame, not inside the caller's loop, so the
-		// list is not changed while it is being walked.
+		// A zero-delay Invoke runs Check on the next frame, not inside the caller's loop.
 		Invoke("Check", 0.0f);
 		
 	}
@@ -88,6 +87,8 @@ public class NeonBallController : MonoBehaviour
 			if (sqrDistance <= colliders)
 			{
 				allNeonBallControllers[i].Hitted();
+				// Hitted removes that ball from the list, so the next one now sits at i.
+				i--;
 			}
 			
 		}

@@ -114,7 +114,7 @@ public class dortatecUIHolder : MonoBehaviour {
 		
 		if (AudioListener.volume > 0)
 		{
-			muted = true;
+			muted = false;
 			audioOff.gameObject.SetActive(true);
 			audioPlay.gameObject.SetActive(false);
 		}
@@ -362,10 +362,9 @@ public class dortatecUIHolder : MonoBehaviour {
 		timer = timer + 10;
 	}
 	
-	void FixedUpdate()
+	void LateUpdate()
 	{
-		// GetKeyDown in FixedUpdate can miss presses or catch them twice, since fixed steps do not
-		// line up with frames.
+		// Read once a frame, as GetKeyDown is true for just the frame of the press.
 		if(Input.GetKeyDown(KeyCode.O))
 		{
 			QuitGame ();

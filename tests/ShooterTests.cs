@@ -56,6 +56,7 @@ public class ShooterTests : Play
 	{
 		Load("Survival");
 		Host.Run(2.5f);
+		Assert.Equal(2.5f, God().timer, 1);
 		Assert.Equal("0:02", Text("Timer"));
 		Spawn("Ragdoll");
 		Spawn("HeadlessRagdoll");
@@ -115,7 +116,14 @@ public class ShooterTests : Play
 		Assert.False(controls.enabled);
 		Host.Key(KeyCode.P);
 		Assert.True(controls.enabled);
+		Host.Frame();
 		Assert.True(God().timer < timer);
+		// Six presses on six frames in a row: each one toggles, though no fixed step falls in one frame.
+		for (int i = 0; i < 6; i++)
+		{
+			Host.Key(KeyCode.P);
+			Assert.Equal(i % 2 == 0, God().paused);
+		}
 
 		Get("God").SendMessage("PauseGame");
 		Assert.True(God().paused);
