@@ -118,7 +118,7 @@ public class ShooterTests : Play
 		Assert.True(controls.enabled);
 		Host.Frame();
 		Assert.True(God().timer < timer);
-		// Six presses on six frames in a row: each one toggles, though no fixed step falls in one frame.
+		// Six presses on six frames in a row, one of them a frame with no fixed step: each one toggles.
 		for (int i = 0; i < 6; i++)
 		{
 			Host.Key(KeyCode.P);
