@@ -50,10 +50,10 @@ public class ButtonEffect : MonoBehaviour {
 
 		PlaySound();
 		
-		float timeBtnUp = Time.timeSinceLevelLoad - timeBtnDown;
+		float timeHeld = Time.timeSinceLevelLoad - timeBtnDown;
 		
 		// Only a press held under 0.3 seconds counts, so a long hold does nothing.
-		if (timeBtnUp < 0.3f)
+		if (timeHeld < 0.3f)
 		{
 			if (SendMyData)
 				_delegate.SendMessage("Action_"+name, this);

@@ -142,7 +142,7 @@ public class GameLogic : MonoBehaviour {
 		}
 		// The setter shows negative scores as 0.
 		currentScore = -1;
-		canCantrol = true;
+		canControl = true;
 		InputX.Enabled = true;
 		
 		gameOverShown = false;
@@ -155,26 +155,26 @@ public class GameLogic : MonoBehaviour {
 	List<GameObject> instantiatedBalls = new List<GameObject> ();
 	List<NeonBallController> instantiatedNeonBallController =  new List<NeonBallController>();
 	public List<NeonBallController> allNeonBallControllers = new  List<NeonBallController>();
-	private bool canCantrol;
+	private bool canControl;
 	private bool doScaleMainBall;
 	private bool gameOverShown = true;
 
 	void Update(){
-		if(canCantrol){
+		if(canControl){
 			if(InputX.GetMouseButtonDown(0))
 			{
 				Vector2 screenPos = Input.mousePosition;
 				Vector3 screenWorldPos = Camera.main.ScreenToWorldPoint(screenPos);
 				screenWorldPos.z = 0;
 				Sphere.transform.position = screenWorldPos;
-				canCantrol = false;
+				canControl = false;
 				MainBallCntrl.Hitted();
 			}
 		}
 		
 		// After a 2-second grace period, the round ends once totalInflated drops to 0;
 		// gameOverShown makes it fire once.
-		if((canCantrol == false && Time.time - timeGameStarted > 2) ){
+		if((canControl == false && Time.time - timeGameStarted > 2) ){
 			if(NeonBallController.totalInflated <= 0 && gameOverShown == false){
 				gameOverShown = true;
 				if(currentScore >= StageGameOverScreen.targetBall){
@@ -201,25 +201,25 @@ public class GameLogic : MonoBehaviour {
 	}
 
 	IEnumerator FadingScreenAnimation(){
-		Color currenctColor = Color.white;
+		Color currentColor = Color.white;
 		do{
-			currenctColor = fadingScreenMat.color;
+			currentColor = fadingScreenMat.color;
 			// At 0.6 per second, alpha goes from 0 to 0.5 in about 0.83 s.
-			currenctColor.a += Time.deltaTime * 0.6f;
-			fadingScreenMat.color = currenctColor;
+			currentColor.a += Time.deltaTime * 0.6f;
+			fadingScreenMat.color = currentColor;
 
 			yield return new WaitForEndOfFrame();
-		}while (currenctColor.a < 0.5f && breakAnimation == false);
+		}while (currentColor.a < 0.5f && breakAnimation == false);
 	}
 
 	IEnumerator FadingScreenAnimationBack(){
-		Color currenctColor = Color.white;
+		Color currentColor = Color.white;
 		do{
-			currenctColor = fadingScreenMat.color;
-			currenctColor.a -= Time.deltaTime * 0.6f;
-			fadingScreenMat.color = currenctColor;
+			currentColor = fadingScreenMat.color;
+			currentColor.a -= Time.deltaTime * 0.6f;
+			fadingScreenMat.color = currentColor;
 			yield return new WaitForEndOfFrame();
-		}while (currenctColor.a > 0);
+		}while (currentColor.a > 0);
 	}
 	bool animationCalled;
 	bool breakAnimation;

@@ -82,9 +82,9 @@ public class NeonBallController : MonoBehaviour
 			
 			// Half the sum of both scales, squared: scales 2 and 1 give 1.5 squared, 2.25, as the
 			// touch threshold.
-			float colliders = Mathf.Pow ((myTransform.localScale.x +allNeonBallControllers[i].myTransform.localScale.x) * 0.5f, 2f);
+			float sqrTouchDistance = Mathf.Pow ((myTransform.localScale.x +allNeonBallControllers[i].myTransform.localScale.x) * 0.5f, 2f);
 			
-			if (sqrDistance <= colliders)
+			if (sqrDistance <= sqrTouchDistance)
 			{
 				allNeonBallControllers[i].Hitted();
 				// Hitted removes that ball from the list, so the next one now sits at i.
