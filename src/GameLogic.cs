@@ -98,7 +98,7 @@ public class GameLogic : MonoBehaviour {
 		
 		// Example: LevelIndex 50 gives 3.476388 × (1 − 50/166.67) ≈ 2.43; near 167 it reaches
 		// zero.
-		newScale =  maxScale * ( 1 - ( ( (float)(LevelIndex)/166.66666f ) ));
+		newScale =  maxScale * ( 1 - ( LevelIndex/166.66666f ));
 	}
 	void OnDisable(){
 		myRoot.audio.Stop();

@@ -41,8 +41,7 @@ public class LevelUI
         {
           Btns[i].collider.enabled = true;
           
-          string lvlNO = currentModifiedIndex.ToString();
-          textMesh[i].text = lvlNO;
+          textMesh[i].text = currentModifiedIndex.ToString();
           
           // The material is shared, so setting this flag changes every renderer that uses it.
           Btns[i].renderer.sharedMaterial.SetFloat("Tex2_ON", 0);

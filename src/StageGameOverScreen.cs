@@ -146,12 +146,11 @@ public class StageGameOverScreen : MonoBehaviour
 	string ObjectiveFromLevelIndex(int level)
 	{
 		// Levels start at 1; a level of 0 would index -1 and throw.
-		LevelScoreData lvlScrData = this.lvlScrData[level-1];
-		int target = lvlScrData.target;
+		LevelScoreData levelScoreData = lvlScrData[level-1];
 		
-		targetBall = target;
+		targetBall = levelScoreData.target;
 		
-		outOf  = lvlScrData.outOff;
+		outOf  = levelScoreData.outOff;
 		
 		return "Burst " + targetBall + " balls out of " + outOf;
 	}

@@ -87,8 +87,6 @@ public class dortatecUIHolder : MonoBehaviour {
 		headShots = 0;
 		totalscore = 0;
 		score = 0;
-		headShots = 0;
-		totalscore = 0;
 		timer = timeForLevel;
 		currentEnemyCount = numberOfEnemies;
 		winPanel.gameObject.SetActive(false);
@@ -139,7 +137,7 @@ public class dortatecUIHolder : MonoBehaviour {
 		scoreLabel.text = score.ToString();
 		healthLabel.text = currentHealth;
 		// Shown as minutes:seconds; 125 seconds gives "2:05".
-		timerLabel.text = ((int)(timer/60)).ToString(string.Format("0")) + ":" + ((int)(timer%60)).ToString(string.Format("00"));
+		timerLabel.text = ((int)(timer/60)).ToString("0") + ":" + ((int)(timer%60)).ToString("00");
 		
 		
 		if(!isThisSurvival)
@@ -150,9 +148,7 @@ public class dortatecUIHolder : MonoBehaviour {
 		
 		if(isThisSurvival)
 		{
-			
-			string enemiesKilled = currentEnemyCount.ToString();
-			enemyLabel.text = "kills: " + enemiesKilled + " / heads: " + headShots.ToString();
+			enemyLabel.text = "kills: " + currentEnemyCount.ToString() + " / heads: " + headShots.ToString();
 		}
 		
 		headshotLabel.text = headShots.ToString();
